@@ -350,7 +350,7 @@ public class GameTests
         status.hp = 20;
         Pick("arm", 3, 10);
         Assert.Equal((3f, 10f, 25f), (status.attackRight, status.hpRightarm, status.hp));
-        status.hp = 28;
+        (status.hp, status.hpLeftarm) = (28, 20);
         Pick("arm", 2, 12);
         Assert.Equal((2f, 12f, 30f), (status.attackLeft, status.hpLeftarm, status.hp));
         Pick("arm", 4, 12);
