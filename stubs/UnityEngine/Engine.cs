@@ -34,6 +34,7 @@ namespace UnityEngine
             StartNew();
             foreach (var behaviour in Active<MonoBehaviour>())
                 Send(behaviour, "Update");
+            // What Update made gets its Start before it can touch anything.
             StartNew();
             foreach (var body in Active<Rigidbody>())
             {
@@ -73,14 +74,15 @@ namespace UnityEngine
         static void Touch()
         {
             var colliders = Active<Collider>();
+            var places = colliders.Select(c => (root: Root(c.transform), at: c.transform.position)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
                     float reach = a.radius + b.radius;
-                    if ((a.isTrigger || b.isTrigger) && Root(a.transform) != Root(b.transform)
-                        && (a.transform.position - b.transform.position).sqrMagnitude <= reach * reach)
+                    if ((a.isTrigger || b.isTrigger) && places[i].root != places[j].root
+                        && (places[i].at - places[j].at).sqrMagnitude <= reach * reach)
                         now.Add((a, b));
                 }
             foreach (var (a, b) in now.Where(pair => !touching.Contains(pair)).ToList())
