@@ -61,6 +61,8 @@ public class GameTests
 
     static bool InScene(GameObject obj) => SceneManager.GetActiveScene().GetRootGameObjects().Contains(obj);
 
+    static List<GameObject> Enemies() => SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name == "Enemy(Clone)").ToList();
+
     static GameObject Spawn(string prefab, float x, float z) =>
         (GameObject)UnityEngine.Object.Instantiate(AssetDatabase.LoadAssetAtPath(prefab, typeof(GameObject)), new Vector3(x, 1.5f, z), Quaternion.identity);
 
@@ -199,7 +201,7 @@ public class GameTests
     {
         Load(4);
         Run(3.6f);
-        var enemies = SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name == "Enemy(Clone)").ToList();
+        var enemies = Enemies();
         Assert.Equal(3, enemies.Count);
         Assert.Equal(3, Find<EnemySpawn>("Spawner").curenm);
         Assert.All(enemies, e => Assert.InRange(e.transform.position.x, -63, 128));
@@ -212,7 +214,7 @@ public class GameTests
         Load(4);
         Find<EnemySpawn>("Spawner").curenm = 74;
         Run(4);
-        Assert.Single(SceneManager.GetActiveScene().GetRootGameObjects(), o => o.name == "Enemy(Clone)");
+        Assert.Single(Enemies());
         Assert.Equal(75, Find<EnemySpawn>("Spawner").curenm);
     }
 
@@ -433,7 +435,7 @@ public class GameTests
         Run(0.35f);
         Swing();
         Run(2.1f);
-        var spawned = SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name == "Enemy(Clone)").ToList();
+        var spawned = Enemies();
         Assert.Single(spawned);
         Assert.InRange(spawned[0].transform.position.x, 35, 98);
         Assert.InRange(spawned[0].transform.position.z, -117, -97);
