@@ -1,11 +1,11 @@
-using UnityEditor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
 /// Builds the scenes and prefabs that the scripts load, as the editor holds them, with plain
-/// Inspector values. Art is left out: a model part is an empty GameObject.
+/// Inspector values. Art is left out: a model part is an empty GameObject. The prefabs lie in
+/// Assets/Resources/Prefabs/, where a built game loads them.
 /// </summary>
 public static class Scenes
 {
@@ -18,8 +18,8 @@ public static class Scenes
         SceneManager.Add(4, "Game", Game);
         SceneManager.Add(5, "GameOver", () => Add("GameOver").AddComponent<ButtonManager>());
         SceneManager.Add(6, "Outro", Outro);
-        AssetDatabase.Register("Assets/Prefabs/New Prefabs/Enemy.prefab", Enemy());
-        AssetDatabase.Register("Assets/Prefabs/ArmTest.prefab", Arm());
+        Resources.Register("Prefabs/New Prefabs/Enemy", Enemy());
+        Resources.Register("Prefabs/ArmTest", Arm());
     }
 
     static GameObject Add(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEditor;
 /// <summary>
 /// Keeps at most 75 enemies alive, counting up on spawn and down when attacked destroys one.
 /// </summary>
@@ -15,7 +14,7 @@ public class EnemySpawn : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        pref = AssetDatabase.LoadAssetAtPath("Assets/Prefabs/New Prefabs/Enemy.prefab", typeof(GameObject));
+        pref = Resources.Load("Prefabs/New Prefabs/Enemy", typeof(GameObject));
     }
 
     // Update is called once per frame

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEditor;
 /// <summary>
 /// Enemy hitbox whose parent object is the whole enemy; it takes weapon hits and damages the player
 /// on contact.
@@ -43,8 +42,8 @@ public class attacked : MonoBehaviour
             // Range(1, 10) yields 1 to 9, so values 6 to 9 drop the prefab: a 4 in 9 chance.
             if (Random.Range(1, 10) > 5)
             {//here we are the chance to create a gun for the player if the nenmy is killed this drops
-                // AssetDatabase belongs to UnityEditor, so this load works only inside the editor.
-                prefab = AssetDatabase.LoadAssetAtPath("Assets/Prefabs/ArmTest.prefab", typeof(GameObject)); //this prefab
+                // Loaded from a Resources folder, so the drop works in a built game too.
+                prefab = Resources.Load("Prefabs/ArmTest", typeof(GameObject)); //this prefab
                Instantiate(prefab, new Vector3(transform.position.x, 1.5f, transform.position.z), Quaternion.identity);
             }
 

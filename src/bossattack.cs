@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEditor;
 using UnityEngine.SceneManagement;
 /// <summary>
 /// The boss takes a flat 99 extra damage per hit and starts endless spawning at half life.
@@ -31,8 +30,8 @@ public class bossattack : MonoBehaviour
         if (LifePoints <= maxLifepoints / 2 && !isHalf) //here we make the boss spawn a lot of enemies every 2 secs
         {
             isHalf = true;
-            // Editor-only asset load, as in EnemySpawn.
-            pref = AssetDatabase.LoadAssetAtPath("Assets/Prefabs/New Prefabs/Enemy.prefab", typeof(GameObject));
+            // Loaded from a Resources folder, as in EnemySpawn.
+            pref = Resources.Load("Prefabs/New Prefabs/Enemy", typeof(GameObject));
             StartCoroutine(Wait());
         }
         

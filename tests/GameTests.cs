@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using UnityEditor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,8 +13,8 @@ using Xunit;
 /// </summary>
 public class GameTests
 {
-    const string EnemyPrefab = "Assets/Prefabs/New Prefabs/Enemy.prefab";
-    const string ArmPrefab = "Assets/Prefabs/ArmTest.prefab";
+    const string EnemyPrefab = "Prefabs/New Prefabs/Enemy";
+    const string ArmPrefab = "Prefabs/ArmTest";
 
     static GameTests()
     {
@@ -64,7 +63,7 @@ public class GameTests
     static List<GameObject> Enemies() => SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name == "Enemy(Clone)").ToList();
 
     static GameObject Spawn(string prefab, float x, float z) =>
-        (GameObject)UnityEngine.Object.Instantiate(AssetDatabase.LoadAssetAtPath(prefab, typeof(GameObject)), new Vector3(x, 1.5f, z), Quaternion.identity);
+        (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab, typeof(GameObject)), new Vector3(x, 1.5f, z), Quaternion.identity);
 
     static void StopSpawning()
     {

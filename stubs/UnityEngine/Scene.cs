@@ -63,22 +63,23 @@ namespace UnityEngine.UI
     }
 }
 
-namespace UnityEditor
+namespace UnityEngine
 {
     /// <summary>
-    /// The host registers prefabs under their paths; a registered GameObject leaves the scene.
+    /// The host registers prefabs under their paths in a Resources folder, without the extension; a
+    /// registered GameObject leaves the scene.
     /// </summary>
-    public static class AssetDatabase
+    public static class Resources
     {
-        static readonly Dictionary<string, UnityEngine.Object> assets = new Dictionary<string, UnityEngine.Object>();
+        static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
-        public static void Register(string assetPath, GameObject asset)
+        public static void Register(string path, GameObject asset)
         {
-            assets[assetPath] = asset;
+            assets[path] = asset;
             foreach (var obj in asset.Tree())
                 GameObject.scene.Remove(obj);
         }
 
-        public static UnityEngine.Object LoadAssetAtPath(string assetPath, Type type) => assets.TryGetValue(assetPath, out var asset) && type.IsInstanceOfType(asset) ? asset : null;
+        public static Object Load(string path, Type systemTypeInstance) => assets.TryGetValue(path, out var asset) && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
     }
 }
