@@ -80,6 +80,6 @@ namespace UnityEngine
                 GameObject.scene.Remove(obj);
         }
 
-        public static Object Load(string path, Type systemTypeInstance) => assets.TryGetValue(path, out var asset) && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+        public static Object Load(string path, Type type) => assets.TryGetValue(path, out var asset) && type.IsInstanceOfType(asset) ? asset : null;
     }
 }
