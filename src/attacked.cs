@@ -61,26 +61,26 @@ public class attacked : MonoBehaviour
     {
 
         // Each axis gets +1 or -1 with even odds, so knockback goes to one of four diagonals.
-        int rndm = Random.Range(0, 10);
-        int rndm1 = Random.Range(0, 10);
-        int random;
-        if (rndm < 5)
+        int rollX = Random.Range(0, 10);
+        int rollZ = Random.Range(0, 10);
+        int directionX;
+        if (rollX < 5)
         {
-            random = 1;
+            directionX = 1;
         }
         else
         {
-            random = -1;
+            directionX = -1;
         }
 
-        int random2;
-        if (rndm1 < 5)
+        int directionZ;
+        if (rollZ < 5)
         {
-            random2 = 1;
+            directionZ = 1;
         }
         else
         {
-            random2 = -1;
+            directionZ = -1;
         }
         if (other.CompareTag("weapon")) // this is the hit box , triggers when the player hits the enemy
         {
@@ -88,7 +88,7 @@ public class attacked : MonoBehaviour
             // Damage is the sum of both arm attacks, the same sum attackui shows.
             LifePoints = LifePoints - Player.attackLeft - Player.attackRight;//here we take damage
 
-             GetComponentInParent<Rigidbody>().AddForce(new Vector3(400*random,0,400*random2)) ; //knockback
+             GetComponentInParent<Rigidbody>().AddForce(new Vector3(400*directionX,0,400*directionZ)) ; //knockback
 
             // With isTrigger off, OnTriggerEnter no longer fires, so further hits are ignored
             // until Wait turns it back on.
@@ -99,7 +99,7 @@ public class attacked : MonoBehaviour
 
         if (other.CompareTag("Player")) //if the player recives a hit , the enemy deals damage
         {
-            Player.rb.AddForce(new Vector3(400 * random, 0, 400 * random2)); //knockback
+            Player.rb.AddForce(new Vector3(400 * directionX, 0, 400 * directionZ)); //knockback
             // A raised arm takes 4 and the body 1; lat is checked first, so it wins when both are
             // set. Unguarded, the body takes 5.
             if (Player.lat)

@@ -49,26 +49,26 @@ public class bossattack : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {// the exact same thing as the normal enemies , but we need to change a number
-        int rndm = Random.Range(0, 10);//here
-        int rndm1 = Random.Range(0, 10);
-        int random;
-        if (rndm < 5)
+        int rollX = Random.Range(0, 10);//here
+        int rollZ = Random.Range(0, 10);
+        int directionX;
+        if (rollX < 5)
         {
-            random = 1;
+            directionX = 1;
         }
         else
         {
-            random = -1;
+            directionX = -1;
         }
 
-        int random2;
-        if (rndm1 < 5)
+        int directionZ;
+        if (rollZ < 5)
         {
-            random2 = 1;
+            directionZ = 1;
         }
         else
         {
-            random2 = -1;
+            directionZ = -1;
         }
         if (other.CompareTag("weapon"))
         {
@@ -83,7 +83,7 @@ public class bossattack : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             // Boss knockback is 500 per axis, against 400 for normal enemies.
-            Player.rb.AddForce(new Vector3(500 * random, 0, 500 * random2));
+            Player.rb.AddForce(new Vector3(500 * directionX, 0, 500 * directionZ));
             if (Player.lat)
             {
                 // Here a raised arm takes 12 and the body 1; unguarded, the body takes 10.
