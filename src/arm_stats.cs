@@ -17,17 +17,17 @@ public class arm_stats : MonoBehaviour
         GetComponent<Collider>().isTrigger = false;
 
         // Integer Range excludes the maximum, so attack is 1–4 and hp is 5–29.
-        attackValue = UnityEngine.Random.Range(1, 5);
+        attackValue = Random.Range(1, 5);
         hpValue = Random.Range(5, 30);
 
-        int pow1 = Random.Range(0, 10);
-        int pow2 = Random.Range(0, 10);
+        int rollX = Random.Range(0, 10);
+        int rollZ = Random.Range(0, 10);
         // Each horizontal axis gets a random sign, so the push lands in one of four diagonal
         // quadrants at 500–749 per axis.
-        int pow1d = pow1 < 5 ? 1 : -1;
-        int pow2d = pow2 < 5 ? 1 : -1;
+        int directionX = rollX < 5 ? 1 : -1;
+        int directionZ = rollZ < 5 ? 1 : -1;
 
-        GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(500, 750) * pow1d, 0, Random.Range(500, 750) * pow2d));
+        GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(500, 750) * directionX, 0, Random.Range(500, 750) * directionZ));
         StartCoroutine(Wait());
     }
 
