@@ -54,36 +54,36 @@ public class player_attack : MonoBehaviour
 
     private bool InputCheck() //controls the player input for attacks
     {
-        bool temp = false;
+        bool pressed = false;
 
         // A diagonal press can set two slots at once, so two hitboxes open together.
         if (Input.GetButtonDown("Fire3") && Input.GetAxis("Horizontal") > 0)
         {
-            temp = true;
+            pressed = true;
             attacking[0] = true;
         }
         if (Input.GetButtonDown("Fire3") && Input.GetAxis("Horizontal") < 0)
         {
-            temp = true;
+            pressed = true;
             attacking[1] = true;
         }
         if (Input.GetButtonDown("Fire3") && Input.GetAxis("Vertical") > 0)
         {
-            temp = true;
+            pressed = true;
             attacking[2] = true;
         }
         if (Input.GetButtonDown("Fire3") && Input.GetAxis("Vertical") < 0)
         {
-            temp = true;
+            pressed = true;
             attacking[3] = true;
         }
         // Swinging with no direction held falls back to the down slot.
         if (Input.GetButtonDown("Fire3") && Input.GetAxis("Horizontal") == 0 && Input.GetAxis("Vertical")==0)
         {
-            temp = true;
+            pressed = true;
             attacking[3] = true;
         }
-        return temp;
+        return pressed;
 
 
     }
